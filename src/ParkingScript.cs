@@ -146,9 +146,7 @@ public class ParkingScript: MonoBehaviour
 
 	
 		aud.PlayOneShot(clp);
-		// Needs i below parkings.Length; after the final Park, i equals the length and this index
-		// is out of range.
-		if(parkings[i] != null)
+		if(i < parkings.Length && parkings[i] != null)
 		{
 			parkings[i].SetActive(true);
 		}
