@@ -85,10 +85,10 @@ public static class Scenes
 		return truck;
 	}
 
-	public static void Touch(float x, float y, TouchPhase phase)
+	public static void Touch(float x, float y, TouchPhase phase, float seconds = 0.02f)
 	{
 		Input.touches = new[] { new Touch(new Vector2(x, y), phase) };
-		Play(1);
+		Host.Frame(seconds);
 		Input.touches = new Touch[0];
 	}
 

@@ -23,7 +23,7 @@ public class Swiper : MonoBehaviour
         roty = originRot.y;
     }
 
-    void FixedUpdate()
+    void Update()
     {
         foreach (Touch touch in Input.touches)
         {
