@@ -47,9 +47,7 @@ public class ParkingScript: MonoBehaviour
 		}
 		if (GameObject.FindGameObjectWithTag("Parking") != null)
 		{
-			Vector3 fwd = transform.TransformDirection(Vector3.forward);
 			parkingarea = GameObject.FindGameObjectWithTag("Parking");
-			Vector3 toOther = parkingarea.transform.position - transform.position;
 			// Dot of the two forward vectors: 1 when aligned, -1 when facing opposite.
 			dot = Vector3.Dot(transform.forward, parkingarea.transform.forward);
 		}
