@@ -52,12 +52,12 @@ public class ParkingScript: MonoBehaviour
 			dot = Vector3.Dot(transform.forward, parkingarea.transform.forward);
 		}
 
-		Vector3 fwd2 = transform.TransformDirection(Vector3.up);
-		Debug.DrawRay(new Vector3 (transform.position.x,transform.position.y-rayoffset,transform.position.z), -fwd2 * 2 , Color.green);
+		Vector3 up = transform.TransformDirection(Vector3.up);
+		Debug.DrawRay(new Vector3 (transform.position.x,transform.position.y-rayoffset,transform.position.z), -up * 2 , Color.green);
 
 		// Casts two units straight down from a point rayoffset below the pivot to see what the
 		// truck is over.
-		if(Physics.Raycast(new Vector3 (transform.position.x,transform.position.y-rayoffset,transform.position.z), -fwd2  , out hit, 2))
+		if(Physics.Raycast(new Vector3 (transform.position.x,transform.position.y-rayoffset,transform.position.z), -up  , out hit, 2))
 		{
 
 			if (hit.collider.tag == "Parking") {
