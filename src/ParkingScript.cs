@@ -18,8 +18,8 @@ public class ParkingScript: MonoBehaviour
 	public AudioClip diamond;
 	private bool chk;
 	public float rayoffset;
-	private bool check;
-	private bool chk2;
+	private bool parked;
+	private bool completeInvoked;
 
 	public bool complete;
 
@@ -29,7 +29,7 @@ public class ParkingScript: MonoBehaviour
 
 	void Start ()
 	{
-		chk2 = false;
+		completeInvoked = false;
 		parkslider.GetComponent<Slider>().value =100;
 		complete = false;
 		
@@ -37,13 +37,13 @@ public class ParkingScript: MonoBehaviour
 
 	void Update ()
 	{
-		// i reaching parkings.Length means every spot was used; chk2 makes the two-second
-		// completion call happen once.
-		if(i == parkings.Length && !chk2)
+		// i reaching parkings.Length means every spot was used; completeInvoked makes the
+		// two-second completion call happen once.
+		if(i == parkings.Length && !completeInvoked)
 		{
 			complete = true;
 			Invoke("LevelComplete",2);
-			chk2=true;
+			completeInvoked=true;
 		}
 		if (GameObject.FindGameObjectWithTag("Parking") != null)
 		{
@@ -71,11 +71,11 @@ public class ParkingScript: MonoBehaviour
 					// twenty frames.
 					parkslider.GetComponent<Slider>().value-=5;
 
-				// check keeps Park from running again until ObjectiveOK clears it.
-				if (parkslider.GetComponent<Slider>().value==0 && !check)
+				// parked keeps Park from running again until ObjectiveOK clears it.
+				if (parkslider.GetComponent<Slider>().value==0 && !parked)
 						{
 							Park();
-							check = true;
+							parked = true;
 						}
 
 				
@@ -154,7 +154,7 @@ public class ParkingScript: MonoBehaviour
 		GetComponent<Rigidbody>().isKinematic = false;
 		// The used spot is destroyed so the raycast can no longer hit it.
 		Destroy(parking);
-		check = false;
+		parked = false;
 	}
 
 
