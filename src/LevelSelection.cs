@@ -41,7 +41,7 @@ public class LevelSelection: MonoBehaviour
 			// too; saved 2 opens buttons 0, 1 and 2.
 			if(a<= unlockedlevels)
 			{
-				levels[a].GetComponent<Button>().interactable = true;
+				levels[a].interactable = true;
 
 				// Child 0 is taken to hold the lock icon; its Image is removed once the button
 				// opens.

@@ -21,7 +21,7 @@ public class LookAtTarget : MonoBehaviour
         if (GameObject.FindGameObjectWithTag("Parking") != null)
         {
             target = GameObject.FindGameObjectWithTag("Parking").transform;
-            gameObject.transform.LookAt(target);
+            transform.LookAt(target);
         }
     }
 }
