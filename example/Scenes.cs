@@ -85,10 +85,10 @@ public static class Scenes
 		return truck;
 	}
 
-	public static void Touch(float x, float y, TouchPhase phase, float seconds = 0.02f)
+	public static void Touch(float x, float y, TouchPhase phase)
 	{
 		Input.touches = new[] { new Touch(new Vector2(x, y), phase) };
-		Host.Frame(seconds);
+		Play(1);
 		Input.touches = new Touch[0];
 	}
 

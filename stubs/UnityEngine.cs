@@ -225,10 +225,9 @@ public static class Physics
 	}
 }
 
-// The Unity player's part: plays a frame, with FixedUpdate on fixed steps of 0.02 s.
+// The Unity player's part: plays a frame.
 public static class Host
 {
-	static float fixedTime;
 	internal static List<(MonoBehaviour target, string method, float time)> invokes = new();
 	static HashSet<(Rigidbody, BoxCollider)> inside = new();
 	static HashSet<MonoBehaviour> started = new();
@@ -239,8 +238,6 @@ public static class Host
 	{
 		Time.time += Time.deltaTime = seconds;
 		Live<MonoBehaviour>().Where(started.Add).ToList().ForEach(b => b.Send("Start"));
-		for (; fixedTime + 0.02f <= Time.time; fixedTime += 0.02f)
-			Live<MonoBehaviour>().ForEach(b => b.Send("FixedUpdate"));
 		foreach (var body in Live<Rigidbody>())
 			foreach (var box in Live<BoxCollider>().Where(c => c.isTrigger))
 				if (box.Enter(body.transform.position, default, 0) == null)

@@ -79,7 +79,7 @@ public class GameTests
 	{
 		Scenes.Level();
 		var cam = Played(Scenes.swiper).cam.transform;
-		Scenes.Touch(100, 100, TouchPhase.Began, 0.01f);
+		Scenes.Touch(100, 100, TouchPhase.Began);
 		Assert.Equal("(15, 0, 0)", cam.eulerAngles.ToString());
 		Scenes.Touch(60, 3100, TouchPhase.Moved);
 		Scenes.Touch(0, 0, TouchPhase.Ended);
